@@ -37,7 +37,6 @@ namespace InstallerExplorer {
             productListView.View = View.Details;
             productListView.FullRowSelect = true;
             productListView.MultiSelect = false;
-            productListView.HideSelection = false;
             productListView.Columns.Add("Title", 250);
             productListView.Columns.Add("Version", 100);
             productListView.Columns.Add("Publisher", 200);
