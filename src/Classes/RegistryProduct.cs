@@ -109,8 +109,8 @@ namespace InstallerExplorer.Classes {
         #endregion
 
         /// <summary>
-        /// Calls the abstract Load from the base constructor, so the derived override runs before
-        /// any derived constructor body or field initializer.
+        /// Calls the abstract Load from the base constructor, so the derived override runs after the
+        /// derived field initializers but before the derived constructor body.
         /// </summary>
         public RegistryProduct(RegistryKey parentRegistryKey) {
             Load(parentRegistryKey);
